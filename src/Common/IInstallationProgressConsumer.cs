@@ -1,0 +1,7 @@
+namespace Enterprise.Common
+{
+    public interface IInstallationProgressConsumer
+    {
+        void ReportProgress( string message );
+    }
+}

@@ -1,0 +1,6 @@
+using Enterprise.Common.Localizing;
+
+namespace Enterprise.Resources.Strings
+{
+    public class EnterpriseResourcesProviderFactory : ResourceProviderFactory { }
+}
