@@ -4,9 +4,6 @@ using Microsoft.Deployment.WindowsInstaller;
 
 namespace Enterprise.Installation.CustomActions
 {
-    /// <summary>
-    /// The session properties that every action shares.
-    /// </summary>
     public class CommonActionProperties : IInstallationProgressConsumer
     {
         public InstallerSession Session { get; set; }
